@@ -19,7 +19,7 @@ namespace ZALTELIO.Utilities.Helper
             {
                 var maxGPRMC = model.Where(it => it.SpeedinKnots > 100);
                 var datas = model.Where(it => it.SpeedinKnots < 1); 
-                var result = datas.Where(it=>maxGPRMC.Any(max=>it.UTC < max.UTC)).Min(it => maxGPRMC.Min(max => max.UTC.Subtract(it.UTC)));
+                var result = datas.Where(it=>maxGPRMC.Any(max=>it.UTC < max.UTC)).Min(it => maxGPRMC.Where(max => it.UTC < max.UTC).Min(max => max.UTC.Subtract(it.UTC)));
                 return result;
             }
             catch  

@@ -70,7 +70,7 @@ namespace ZALTELIO.Utilities.Helper
              if (IsEmptyLocate(self, candidate))
                  return Empty;
   
-             for (var i = 0; i < self.Length; )
+             for (var i = startPosition; i < self.Length; )
              {
                  var position = ByteSearch(self, candidate, i);
                  if (position < 0)

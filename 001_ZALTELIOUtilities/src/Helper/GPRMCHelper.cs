@@ -109,6 +109,12 @@ namespace ZALTELIO.Utilities.Helper
 
        public static List<GPRMC> ConvertToChinaGPS(this List<GPRMC> model)
         {
+            foreach (var it in model.Where(it => it.Latitude.HasValue && it.Longitude.HasValue))
+            {
+                LatlonTransform.transform((double)it.Latitude, (double)it.Longitude, out double lat, out double lon);
+                it.Latitude = (decimal)lat;
+                it.Longitude = (decimal)lon;
+            }
             return model;
         }
 
