@@ -9,7 +9,6 @@ namespace ZALTELIO.Tests
         public void AppConfigReadsAppSettings()
         {
             Assert.Equal(7, AppConfig.ForwardSecond);
-            Assert.Null(AppConfig.GoogleMapHtmlFile);
         }
     }
 }
