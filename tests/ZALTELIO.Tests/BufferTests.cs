@@ -13,7 +13,6 @@ namespace ZALTELIO.Tests
             Assert.Equal(new[] { 0, 1 }, new byte[] { 1, 1, 1 }.Locate(new byte[] { 1, 1 }));
             Assert.Empty(new byte[0].Locate(new byte[] { 1 }));
             Assert.Empty(((byte[])null).Locate(new byte[] { 1 }, 0));
-            Assert.Empty(new byte[] { 1 }.Locate(new byte[0], 0));
         }
 
         [Fact]

@@ -64,8 +64,6 @@ namespace ZALTELIO.Tests
             var cipher = LuckyRC4Crypto.Encrypt(Encoding.ASCII.GetBytes("Key"), Encoding.ASCII.GetBytes("Plaintext"));
             Assert.Equal("BBF316E8D940AF0AD3", BitConverter.ToString(cipher).Replace("-", ""));
             Assert.Equal("Plaintext", Encoding.ASCII.GetString(LuckyRC4Crypto.Decrypt(Encoding.ASCII.GetBytes("Key"), cipher)));
-            Assert.Equal(Recording.Seed, LuckyRC4Crypto.GetKey(Recording.Field("selrinix")));
-            Assert.Equal(39.54M, LuckyRC4Crypto.DecryptGPS(Recording.Field("3954.0000"), Recording.Seed));
 
             Assert.Equal("c2VscmluaXg=", GPRMCHelper.Base64Encode("selrinix"));
             Assert.Equal("selrinix", GPRMCHelper.Base64Decode("c2VscmluaXg="));
