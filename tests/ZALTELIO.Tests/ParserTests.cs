@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using Xunit;
@@ -43,6 +44,26 @@ namespace ZALTELIO.Tests
             Assert.False(data.IsInChina);
             Assert.Equal(48.85M, data.GPRMCs[0].Latitude);
             Assert.Equal(data.GPRMCs[0].OriginLongitude, data.GPRMCs[0].Longitude);
+        }
+
+        [Fact]
+        public void RecordKeepsCourseInDegreesFullYearAndPointDecimalsUnderAnyCulture()
+        {
+            var record = Recording.Record(0, 'A', "3954.6000", "11624.0000", 0);
+            BitConverter.GetBytes(90f).CopyTo(record, 72);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                var gprmc = record.ToGPRMC();
+                Assert.Equal(90M, gprmc.Course);
+                Assert.Equal(new DateTime(2026, 12, 13, 10, 0, 0), gprmc.UTC);
+                Assert.Equal(39.91M, gprmc.Latitude);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -72,8 +72,8 @@ namespace ZALTELIO.Utilities.Helper
                     Longitude = longitude,
                     East = lon >= 0,
                     SpeedinKnots = Convert.ToDecimal(bytes.ToSingle(68) * 1.852),
-                    Course = Convert.ToDecimal(bytes.ToSingle(72) * 1.852),
-                    UTC = new DateTime(bytes[12], bytes[16], bytes[20], bytes[0], bytes[4], bytes[8]),
+                    Course = Convert.ToDecimal(bytes.ToSingle(72)),
+                    UTC = new DateTime(2000 + bytes[12], bytes[16], bytes[20], bytes[0], bytes[4], bytes[8]),
                     IsValid = validity == 'A'
                 };
 

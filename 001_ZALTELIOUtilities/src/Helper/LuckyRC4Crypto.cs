@@ -22,7 +22,7 @@ namespace ZALTELIO.Utilities.Helper
 
                 var b = Decrypt(Encoding.ASCII.GetBytes(key), data);
 
-                var value = Convert.ToDecimal(Encoding.ASCII.GetString(b));
+                var value = Convert.ToDecimal(Encoding.ASCII.GetString(b), System.Globalization.CultureInfo.InvariantCulture);
 
                 return value / 100M;
             }

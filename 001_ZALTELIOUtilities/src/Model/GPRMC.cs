@@ -6,7 +6,8 @@ using ZALTELIO.Utilities.Enum;
 namespace ZALTELIO.Utilities.Model
 {
     /// <summary>
-    /// One decoded GPS record. ToGPRMC stores SpeedinKnots and Course as the raw value times 1.852.
+    /// One decoded GPS record. ToGPRMC stores SpeedinKnots as the raw value times 1.852 and
+    /// Course as the raw value.
     /// </summary>
     public class GPRMC
     {
