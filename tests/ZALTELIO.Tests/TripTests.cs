@@ -59,5 +59,15 @@ namespace ZALTELIO.Tests
             Assert.Equal(CourseType.Forward, gap[1].CourseType);
             Assert.Equal(CourseType.None, gap[2].CourseType);
         }
+
+        [Fact]
+        public void GradualBrakingIsBackAndGradualLeftTurnIsLeft()
+        {
+            var braking = new CourseHelper().Parse(new List<GPRMC> { At(0, 60), At(1, 58), At(2, 57), At(3, 56), At(4, 40) });
+            Assert.Equal(CourseType.Back, braking[2].CourseType);
+
+            var turn = new CourseHelper().Parse(new List<GPRMC> { At(0, 0, 90), At(1, 0, 88), At(2, 0, 87), At(3, 0, 86), At(4, 0, 70) });
+            Assert.Equal(CourseType.Left, turn[2].CourseType);
+        }
     }
 }

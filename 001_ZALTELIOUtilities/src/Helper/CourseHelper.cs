@@ -109,7 +109,7 @@ namespace ZALTELIO.Utilities.Helper
                     type = CourseType.Forward;
                 }
 
-                speed = nextSensor.Max(it => it.SpeedinKnots);
+                speed = nextSensor.Min(it => it.SpeedinKnots);
                 if (speed < lastSpeed - 5)
                 {
                     type = CourseType.Back;
@@ -121,7 +121,7 @@ namespace ZALTELIO.Utilities.Helper
                     type = CourseType.Right;
                 }
 
-                speed = nextSensor.Max(it => it.Course);
+                speed = nextSensor.Min(it => it.Course);
                 if (speed < lastCourse - 5)
                 {
                     type = CourseType.Left;
