@@ -13,8 +13,7 @@ namespace ZALTELIO.Tests
         [Fact]
         public void RearVideoIsTheHighestExistingSerial()
         {
-            // FileHelper splits on 'A' and '.', so the folder's path holds neither.
-            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N").ToLower());
+            var folder = Path.Combine(Path.GetTempPath(), "MOVIE.A" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var front = Path.Combine(folder, "cam_000123A.mp4");
 
@@ -60,6 +59,7 @@ namespace ZALTELIO.Tests
             Assert.Contains("NowSpeedImagePath2", changed);
             Assert.Contains("NowSpeedImagePath1", changed);
             Assert.Contains("NowSpeedImagePath0", changed);
+            Assert.Contains("SpeedometerPath", changed);
             Assert.Equal("images/Speedometer/Speedometer-on-61.png", model.SpeedometerPath);
             model.NowSpeed = 45;
             Assert.Equal("", model.NowSpeedImagePath2);

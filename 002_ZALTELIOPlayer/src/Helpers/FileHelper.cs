@@ -15,9 +15,9 @@ namespace ZALTELIO.Player.Helpers
         {
             string checkPath = string.Empty;
 
-            // The split is on 'A' and '.'. Names must end in "_", a six-digit serial, "A." and the
-            // extension, so ..._000123A.mp4 gives serial 000123 and extension mp4.
-            string[] _spilt = Regex.Split(front, "[A\\.]");
+            // The split is on the "A." before the extension. Names must end in "_", a six-digit serial,
+            // "A." and the extension, so ..._000123A.mp4 gives serial 000123 and extension mp4.
+            string[] _spilt = Regex.Split(front, "A\\.(?=[^.]*$)");
 
             string _Path = _spilt[0].Substring(0, _spilt[0].Length - 7);
             string _SerialNo = _spilt[0].Substring(_spilt[0].Length - 6, 6);
@@ -26,7 +26,7 @@ namespace ZALTELIO.Player.Helpers
             // highest existing serial wins. Returns empty if none exists.
             for (int i = 0; i < 3; i++)
             {
-                string _result = combineBackName(_Path, Convert.ToInt32(_SerialNo), i, _spilt[2]);
+                string _result = combineBackName(_Path, Convert.ToInt32(_SerialNo), i, _spilt[1]);
                 if (_result != string.Empty)
                 {
                     checkPath = _result;

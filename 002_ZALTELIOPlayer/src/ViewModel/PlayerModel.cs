@@ -49,8 +49,8 @@ namespace ZALTELIO.Player.ViewModel
         public decimal NowSpeed
         {
             get { return _NowSpeed; }
-            // All three digit images are derived from the speed and must be re-read together.
-            set { _NowSpeed = value; OnPropertyChanged("NowSpeed"); OnPropertyChanged("NowSpeedImagePath0"); OnPropertyChanged("NowSpeedImagePath1"); OnPropertyChanged("NowSpeedImagePath2"); }
+            // The three digit images and the dial derive from the speed and must be re-read together.
+            set { _NowSpeed = value; OnPropertyChanged("NowSpeed"); OnPropertyChanged("NowSpeedImagePath0"); OnPropertyChanged("NowSpeedImagePath1"); OnPropertyChanged("NowSpeedImagePath2"); OnPropertyChanged("SpeedometerPath"); }
         }
         #endregion
 
@@ -62,7 +62,7 @@ namespace ZALTELIO.Player.ViewModel
         public decimal Latitude
         {
             get { return _Latitude; }
-            set { _Latitude = value; OnPropertyChanged("LatitudeLabel"); OnPropertyChanged("SpeedometerPath"); }
+            set { _Latitude = value; OnPropertyChanged("LatitudeLabel"); }
         }
         public string LatitudeLabel
         {
