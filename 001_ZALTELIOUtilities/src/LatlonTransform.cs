@@ -13,12 +13,18 @@ namespace ZALTELIO.Utilities
 
         /// <summary>
         /// Takes degrees in and gives degrees out. The offsets are computed relative to 35 N, 105
-        /// E, turned from metres into degrees at this latitude, and then added to the input.
+        /// E, turned from metres into degrees at this latitude, and then added to the input. A
+        /// position outside the covered region comes back unchanged.
         /// </summary>
         public static  void transform(double wgLat, double wgLon,out double mgLat,out double mgLon)
         
         {
-          
+          if (outOfChina(wgLat, wgLon))
+          {
+              mgLat = wgLat;
+              mgLon = wgLon;
+              return;
+          }
           double dLat = transformLat(wgLon - 105.0, wgLat - 35.0);
           double dLon = transformLon(wgLon - 105.0, wgLat - 35.0);
 

@@ -124,7 +124,7 @@ namespace ZALTELIO.Utilities.Helper
             /// </summary>
             public static bool IsInChina(GPRMC data)
             {
-                bool result = true;
+                bool result = false;
                 try
                 {
                     if (Convert.ToDouble(data.Longitude) < 72.004 || Convert.ToDouble(data.Longitude) > 135.000 || Convert.ToDouble(data.Latitude) < 0.8293 || Convert.ToDouble(data.Latitude) > 55.8271)

@@ -80,10 +80,10 @@ namespace ZALTELIO.Player.ViewModel
             }
         }
         /// <summary>
-        /// This is resolved once per item from the running process's main module, not from the
-        /// working directory.
+        /// This is resolved once from the running process's main module, not from the working
+        /// directory.
         /// </summary>
-        private string exePath = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+        private static string exePath = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected void OnPropertyChanged(string name = "")
