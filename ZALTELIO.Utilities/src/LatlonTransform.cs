@@ -7,7 +7,7 @@ namespace ZALTELIO.Utilities
     /// </summary>
     public class LatlonTransform
     {
-        const double pi = 3.1415926535897932384626;
+        const double pi = Math.PI;
         const double a = 6378245.0;
         const double ee = 0.00669342162296594323;
 

@@ -26,22 +26,19 @@ namespace ZALTELIO.Utilities.Helper
         {
             
                 try{
-                var projationData = new byte[16];
+                var keyBlock = new byte[16];
 
             
 
-                Buffer.BlockCopy(bytes, 88, projationData, 0, 16);
+                Buffer.BlockCopy(bytes, 88, keyBlock, 0, 16);
 
                 // The key block is decrypted first, because both coordinates use the seed it
                 // selects.
-                var key = LuckyRC4Crypto.GetKey(projationData);
+                var key = LuckyRC4Crypto.GetKey(keyBlock);
 
                 // These raw integers, scaled by 1e7, are used only for the North and East flags.
-                var OriginLatitude = (decimal)bytes.ToInt(15) / 10000000;
-                var OriginLongitude = (decimal)bytes.ToInt(19) / 10000000;
-
-                double lat = Convert.ToDouble(OriginLatitude);
-                double lon = Convert.ToDouble(OriginLongitude);
+                var rawLatitude = (decimal)bytes.ToInt(15) / 10000000;
+                var rawLongitude = (decimal)bytes.ToInt(19) / 10000000;
 
             
                 var bLatitude = new byte[20];
@@ -57,8 +54,8 @@ namespace ZALTELIO.Utilities.Helper
 
                 // The decrypted value is degrees plus minutes/100; this turns the minutes into
                 // decimal degrees. For example, 31.30 becomes 31.5.
-                latitude = Math.Floor(latitude / 1) + ((latitude % 1)) * 10 / 6 % 1;
-                longitude = Math.Floor(longitude / 1) + ((longitude % 1)) * 10 / 6 % 1;
+                latitude = Math.Floor(latitude) + (latitude % 1) * 10 / 6 % 1;
+                longitude = Math.Floor(longitude) + (longitude % 1) * 10 / 6 % 1;
 
                 var validity = bytes[24];
             
@@ -67,10 +64,10 @@ namespace ZALTELIO.Utilities.Helper
                     Original = bytes,
                     OriginLatitude = latitude,
                     Latitude = latitude,
-                    North = lat >=0,
+                    North = rawLatitude >= 0,
                     OriginLongitude = longitude,
                     Longitude = longitude,
-                    East = lon >= 0,
+                    East = rawLongitude >= 0,
                     SpeedinKnots = Convert.ToDecimal(bytes.ToSingle(68) * 1.852),
                     Course = Convert.ToDecimal(bytes.ToSingle(72)),
                     UTC = new DateTime(2000 + bytes[12], bytes[16], bytes[20], bytes[0], bytes[4], bytes[8]),

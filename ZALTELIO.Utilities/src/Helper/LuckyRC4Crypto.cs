@@ -17,12 +17,12 @@ namespace ZALTELIO.Utilities.Helper
         {
             try
             {
-                string a = System.Text.Encoding.ASCII.GetString(gps);
-                var data = Convert.FromBase64String(a.Replace("\0", ""));
+                string base64 = Encoding.ASCII.GetString(gps);
+                var data = Convert.FromBase64String(base64.Replace("\0", ""));
 
-                var b = Decrypt(Encoding.ASCII.GetBytes(key), data);
+                var plain = Decrypt(Encoding.ASCII.GetBytes(key), data);
 
-                var value = Convert.ToDecimal(Encoding.ASCII.GetString(b), System.Globalization.CultureInfo.InvariantCulture);
+                var value = Convert.ToDecimal(Encoding.ASCII.GetString(plain), System.Globalization.CultureInfo.InvariantCulture);
 
                 return value / 100M;
             }
@@ -38,21 +38,19 @@ namespace ZALTELIO.Utilities.Helper
         /// </summary>
         public static string GetKey(byte[] keyBytes)
         {
-            string key = "";
-            string a= System.Text.Encoding.ASCII.GetString(keyBytes);
-            var data = Convert.FromBase64String(a.Replace("\0", ""));
+            string base64 = Encoding.ASCII.GetString(keyBytes);
+            var data = Convert.FromBase64String(base64.Replace("\0", ""));
 
             foreach (var seed in seeds())
             {
-                var b = Decrypt(Encoding.ASCII.GetBytes(seed), data);
-                var b1 = Encoding.ASCII.GetString(b);
-                if (b1 == "selrinix")
+                var plain = Decrypt(Encoding.ASCII.GetBytes(seed), data);
+                if (Encoding.ASCII.GetString(plain) == "selrinix")
                 {
                     return seed;
                 }
             }
 
-            return key;
+            return "";
         }
 
         private static string[] seeds()

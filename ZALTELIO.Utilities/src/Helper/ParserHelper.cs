@@ -22,13 +22,11 @@ namespace ZALTELIO.Utilities.Helper
                 return GPSCache.Get(filePath);
             }
 
-            byte[] toolMatch = Encoding.ASCII.GetBytes(@"freeGPS");
-            List<string> par_int_Buf = new List<string>();
+            byte[] gpsMarker = Encoding.ASCII.GetBytes(@"freeGPS");
             StreamReader FilesRead;
             BinaryReader File_stream;
             FilesRead = new StreamReader(filePath);
             File_stream = new BinaryReader(FilesRead.BaseStream);
-            byte[] Bytes_Length = new byte[524288 + 4096];
             // Scans in 512 KiB (0x80000) chunks. Only the first marker in each chunk is read, and
             // a marker split across two chunks is not found. The `<=` bound allows one empty read
             // when the length is an exact multiple; IndexOf returns -1 for it.
@@ -36,7 +34,7 @@ namespace ZALTELIO.Utilities.Helper
             {
                 File_stream.BaseStream.Position = i;
                 byte[] total_bytes = File_stream.ReadBytes(0x80000);
-                var startSearchLocate = IndexOf(total_bytes, toolMatch);
+                var startSearchLocate = IndexOf(total_bytes, gpsMarker);
                 if (startSearchLocate > -1)
                 {
                     // This tests the chunk start, not the match position, so Take(500) can still
@@ -44,7 +42,7 @@ namespace ZALTELIO.Utilities.Helper
                     if ((i + 500) < File_stream.BaseStream.Length)
                     {
 
-                        total_bytes = ((total_bytes.Skip(startSearchLocate).Take(500)).ToArray<byte>());
+                        total_bytes = total_bytes.Skip(startSearchLocate).Take(500).ToArray();
                         GetGPSData(ref videoData, total_bytes, 0);
                     }
                 }
@@ -86,29 +84,22 @@ namespace ZALTELIO.Utilities.Helper
 
         public static VideoData ParseGPSData(ref VideoData data, byte[] buffer, int locate)
         {
-            var localGPRMCs = new List<GPRMC>();
-            var localGSensors = new List<GPRMC>();
-
-            GPRMC q;
             // The length byte at offset 8 minus 104 selects the record start. For example, 136
             // gives 32, so the record starts at 12 + 32 = 44. Any other value starts it at 12.
-            int Length = buffer[8] - 104; //                '104为gps_str长度
-            if (Length != 32)
+            int offset = buffer[8] - 104; //                '104为gps_str长度
+            if (offset != 32)
             {
-                Length = 0;
+                offset = 0;
             }
-            List<byte> GPRMCBuffer = (buffer.Skip(12 + Length).Take(120)).ToList();
+            List<byte> GPRMCBuffer = buffer.Skip(12 + offset).Take(120).ToList();
 
-            q =  GPRMCHelper.ToGPRMC(GPRMCBuffer);
-            if(null != q){
-                localGSensors.Add(q);
-            }
+            var record = GPRMCHelper.ToGPRMC(GPRMCBuffer);
             
             // Each record is added ten times. The JSON round trip makes each copy a separate
             // object, so later per-item edits do not change the other copies.
-            for (var str = 0; str < 10; str++)
+            for (var i = 0; i < 10; i++)
             {
-                data.GPRMCs.Add(JsonConvert.DeserializeObject<GPRMC>(JsonConvert.SerializeObject(q)));
+                data.GPRMCs.Add(JsonConvert.DeserializeObject<GPRMC>(JsonConvert.SerializeObject(record)));
             }
 
             var gSensor = GPRMCHelper.ToGSensor(GPRMCBuffer.ToArray());

@@ -22,10 +22,10 @@ namespace ZALTELIO.Utilities.Helper
        {
            var R = 40000d;
            var distance = 0d;
-           double lat1 = DegreesToRadians((double)(double)gprmc1.Latitude);
-           double lon1 = DegreesToRadians((double)(double)gprmc1.Longitude);
-           double lat2 = DegreesToRadians((double)(double)gprmc2.Latitude);
-           double lon2 = DegreesToRadians((double)(double)gprmc2.Longitude);
+           double lat1 = DegreesToRadians((double)gprmc1.Latitude);
+           double lon1 = DegreesToRadians((double)gprmc1.Longitude);
+           double lat2 = DegreesToRadians((double)gprmc2.Latitude);
+           double lon2 = DegreesToRadians((double)gprmc2.Longitude);
            double dLon = Math.Abs(lon1 - lon2);
 
            // Takes the shorter way round when the longitude gap exceeds 180°.
