@@ -39,7 +39,6 @@ namespace ZALTELIO.Player.Extensions
             // example, 5000 read three times gives 5000, 5010 and 5020 ms. Errors return zero.
             try
             {
-                long t = control.Time;
                 if (control.Time != lastControlTime)
                 {
                     lastControlTime = control.Time;

@@ -106,7 +106,7 @@ namespace ZALTELIO.Player.ViewModel
                 }
                 // Convert.ToInt32 rounds half to even before the integer halving, so 150.5 becomes
                 // 150 and gives frame 75.
-                return string.Format("images/Speedometer/Speedometer-on-{0}.png", (Convert.ToInt32(_NowSpeed) / 2).ToString());
+                return string.Format("images/Speedometer/Speedometer-on-{0}.png", Convert.ToInt32(_NowSpeed) / 2);
             }
         }
         #endregion
@@ -149,7 +149,7 @@ namespace ZALTELIO.Player.ViewModel
         {
             get
             {
-                return string.Format("images/speed-num/speed-{0}.png", _NowSpeed.ToString().ToList().Last());
+                return string.Format("images/speed-num/speed-{0}.png", _NowSpeed.ToString().Last());
             }
         }
         /// <summary>
@@ -171,7 +171,7 @@ namespace ZALTELIO.Player.ViewModel
                 }
                 else
                 {
-                    _result = string.Format("", "");
+                    _result = string.Empty;
                 }
                 return _result;
             }
@@ -191,7 +191,7 @@ namespace ZALTELIO.Player.ViewModel
                 }
                 else
                 {
-                    _result = string.Format("", "");
+                    _result = string.Empty;
                 }
                 return _result;
             }
